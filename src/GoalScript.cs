@@ -1,0 +1,93 @@
+using UnityEngine;
+
+public class GoalScript : MonoBehaviour {
+	public bool IsGoal;
+	public float Alpha;
+	public string NextSceneName = "Title";
+
+	// Use this for initialization
+	void Start () {
+		float Alpha1 = Alpha;
+		Color ClearColor = GameObject.Find("Clear").guiTexture.color;
+		ClearColor.a = Alpha1;
+		GameObject.Find("Clear").guiTexture.color = ClearColor;
+	
+		GUITexture ClearGround = GameObject.Find("ClearGround").guiTexture;
+		float Alpha2 = Alpha;
+		Color GroundColor = ClearGround.color;
+		GroundColor.a = Alpha2;
+		ClearGround.color = GroundColor;
+		
+		Rect inset = ClearGround.pixelInset;
+		
+		// Centres the inset and sizes it to the screen size at Start, so the background covers the
+		// whole screen.
+		int width0  = -Screen.width / 2;
+		inset.x = width0;
+		
+		
+		int height0 =  -Screen.height / 2;
+		inset.y = height0;
+		
+		int width1   = Screen.width;
+		inset.width = width1;
+		
+		int height1  = Screen.height;
+		inset.height = height1;
+		
+		ClearGround.pixelInset = inset;
+		
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		GameObject messi = GameObject.Find("Player");
+		if (messi == null) return;
+		Vector3 hyo = transform.position - messi.transform.position;
+		// Only horizontal distance counts, so the goal triggers at any height within 2 units.
+		hyo.y = 0;
+		
+		if ( hyo.magnitude < 2.0f) {
+			IsGoal = true;
+	
+			((PlayerScript)messi.GetComponent(typeof(PlayerScript))).IsGoal = true;
+	
+			// The BGM switch happens once, guarded by isPlaying.
+			if (GameObject.Find("ClearBGM").audio.isPlaying == false) {
+				GameObject.Find("BGM").audio.Stop();
+				GameObject.Find("ClearBGM").audio.Play();
+		
+			}
+	
+		}
+		
+	// Clicking after the clear fade reaches 0.5 resets the shared retry state and loads the next
+	// scene.
+	if (Alpha>=0.5f && Input.GetMouseButtonDown(0)) { 
+		AdminScript.RetryPoint = new Vector3(0.0f, 0.0f, 0.0f);
+		AdminScript.SkipOpening = false;
+		Application.LoadLevel(this.NextSceneName);
+		}
+	
+	}
+	
+	void OnGUI() {
+		if (!IsGoal) return;
+		// Alpha rises about 0.1 per second up to 0.5 (about 5 s), but OnGUI runs several times a
+		// frame, so it rises faster; the background gets half of it.
+		Alpha += Mathf.Clamp01(Time.deltaTime) * 0.1f;
+		if (Alpha > 0.5f) Alpha = 0.5f;
+		
+		float Alpha1 = Alpha;
+		Color ClearColor = GameObject.Find("Clear").guiTexture.color;
+		ClearColor.a = Alpha1;
+		GameObject.Find("Clear").guiTexture.color = ClearColor;
+		
+		float Alpha2 = Alpha * 0.5f;
+		Color GroundColor = GameObject.Find("ClearGround").guiTexture.color;
+		GroundColor.a = Alpha2;
+		GameObject.Find("ClearGround").guiTexture.color = GroundColor;
+		
+	}
+}
