@@ -58,6 +58,6 @@ public class StartScript : MonoBehaviour {
 			titleColor.a = TitleAlpha;
 			TitleLogo.guiTexture.color = titleColor;
 		}
-		if (Input.GetMouseButtonDown(0)) IsEnable = false;
+		if (Input.GetMouseButtonDown(0) || Skip) IsEnable = false;
 	}
 }
