@@ -57,10 +57,13 @@ public class BossScript : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision collision) {
 		Vector3 rigidbody_velocity = rigidbody.velocity;
-		// Any hit clamps horizontal speed to ±MaxVelocity, cutting a dash short.
+		// Any hit clamps horizontal speed to ±MaxVelocity, and the dash's Velocity with it, cutting
+		// the dash short until the next re-aim.
 		rigidbody_velocity.x = Mathf.Min(MaxVelocity, Mathf.Max(-MaxVelocity, rigidbody_velocity.x));
 		rigidbody_velocity.z = Mathf.Min(MaxVelocity, Mathf.Max(-MaxVelocity, rigidbody_velocity.z));
 		rigidbody.velocity = rigidbody_velocity;
+		Velocity.x = rigidbody_velocity.x;
+		Velocity.z = rigidbody_velocity.z;
 		
 		GameObject collider = collision.gameObject;
 		if (collider.name == "Player") {

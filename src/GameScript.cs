@@ -22,9 +22,8 @@ public class GameScript : MonoBehaviour {
 		
 		float attenuation = Mathf.Clamp01(Time.deltaTime*FadeoutSpeed);
 		
-		// Decremented in OnGUI, which can run several times per frame, so the actual fade speed
-		// varies.
-		ScreenAlpha -= attenuation;
+		// OnGUI runs several times per frame; only the repaint, once a frame, advances the fade.
+		if (Event.current.type == EventType.Repaint) ScreenAlpha -= attenuation;
 		
 		GUI.color = new Color(0, 0, 0, ScreenAlpha);
 		

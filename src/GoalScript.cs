@@ -74,9 +74,9 @@ public class GoalScript : MonoBehaviour {
 	
 	void OnGUI() {
 		if (!IsGoal) return;
-		// Alpha rises about 0.1 per second up to 0.5 (about 5 s), but OnGUI runs several times a
-		// frame, so it rises faster; the background gets half of it.
-		Alpha += Mathf.Clamp01(Time.deltaTime) * 0.1f;
+		// Alpha rises about 0.1 per second up to 0.5 (about 5 s), on the repaint alone, as OnGUI runs
+		// several times a frame; the background gets half of it.
+		if (Event.current.type == EventType.Repaint) Alpha += Mathf.Clamp01(Time.deltaTime) * 0.1f;
 		if (Alpha > 0.5f) Alpha = 0.5f;
 		
 		float Alpha1 = Alpha;

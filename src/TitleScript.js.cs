@@ -37,7 +37,7 @@ public class TitleScript : MonoBehaviour {
 		if (!OnFadeout) return;
 		// At 0.5 per second the fade to black takes about 2 seconds.
 		float scalar = Mathf.Clamp01(Time.deltaTime * FadeoutSpeed);
-		ScreenAlpha += scalar;
+		if (Event.current.type == EventType.Repaint) ScreenAlpha += scalar;
 		GUI.color = new Color(0, 0, 0, ScreenAlpha);
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), BlackTexture);
 	}

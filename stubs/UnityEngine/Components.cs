@@ -67,6 +67,16 @@ namespace UnityEngine {
 		public void Apply() { }
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	// The GUI event that OnGUI is handling.
+	public class Event {
+		public static Event current { get; internal set; }
+		public EventType type { get; private set; }
+
+		internal Event(EventType type) { this.type = type; }
+	}
+
 	public static class GUI {
 		public static Color color;
 

@@ -33,7 +33,8 @@ namespace UnityEngine {
 			scenes[scene]();
 		}
 
-		// One frame: Start, Update, the rigidbody step, contacts, OnGUI, then a pending level load.
+		// One frame: Start, Update, the rigidbody step, contacts, OnGUI for a layout and then a repaint
+		// event, then a pending level load.
 		public static void Frame(bool mouseDown, bool mouseUp, Vector3 mousePosition) {
 			Input.down = mouseDown;
 			Input.up = mouseUp;
@@ -47,7 +48,10 @@ namespace UnityEngine {
 			foreach (MonoBehaviour script in scripts) Send(script, "Update");
 			foreach (Rigidbody body in objects.Select(o => o.rigidbody).Where(b => b != null).ToArray()) body.transform.position += body.velocity * Time.deltaTime;
 			Touch();
-			foreach (MonoBehaviour script in scripts) Send(script, "OnGUI");
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint }) {
+				Event.current = new Event(type);
+				foreach (MonoBehaviour script in scripts) Send(script, "OnGUI");
+			}
 			Input.down = Input.up = false;
 			if (pendingLevel != null) Load(pendingLevel);
 		}
