@@ -19,24 +19,24 @@ public class CubeScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	//追尾型のみ
-		GameObject messi = GameObject.Find("Player");
-		if (messi == null) return;
+		GameObject player = GameObject.Find("Player");
+		if (player == null) return;
 		
-		Vector3 Distance = messi.transform.position - transform.position;
+		Vector3 Distance = player.transform.position - transform.position;
 		
 		if (Variation == 0) {
 			
-			float hyo = Distance.x * Distance.x;
+			float distanceXSquared = Distance.x * Distance.x;
 	
 			// Acts only when the player is within about 3.16 units on x, since 3.16² ≈ 10.
-			if (hyo > 10.0) return;
+			if (distanceXSquared > 10.0) return;
 			// Pushes along z with a sign chosen from the player's height relative to the cube, not
 			// from any z difference.
 			if (Distance.y >= 0.0f) Velocity = -Speed;
 			else Velocity = Speed;
 			
 			// Once the player is past z = 20, any forward z motion of the cube is reversed.
-			if (messi.transform.position.z > 20 && rigidbody.velocity.z > 0){
+			if (player.transform.position.z > 20 && rigidbody.velocity.z > 0){
 				Vector3 rigidbody_velocity = rigidbody.velocity;
 				rigidbody_velocity.z *= -1;
 				rigidbody.velocity = rigidbody_velocity;

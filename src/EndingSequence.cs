@@ -58,23 +58,23 @@ public class EndingSequence : MonoBehaviour {
 		
 		}
 		
-		float Alpha0 = 0.2f;
+		float FadeSpeed = 0.2f;
 		
 		if (seq==0) {
-			SetAlpha(End1, End1.guiTexture.color.a + Mathf.Clamp01(Time.deltaTime)*Alpha0);
+			SetAlpha(End1, End1.guiTexture.color.a + Mathf.Clamp01(Time.deltaTime)*FadeSpeed);
 		}
 		
 		if (seq==1) {
-			SetAlpha(End1, End1.guiTexture.color.a - Mathf.Clamp01(Time.deltaTime)*Alpha0*5);
-			SetAlpha(End2, End2.guiTexture.color.a + Mathf.Clamp01(Time.deltaTime)*Alpha0);
+			SetAlpha(End1, End1.guiTexture.color.a - Mathf.Clamp01(Time.deltaTime)*FadeSpeed*5);
+			SetAlpha(End2, End2.guiTexture.color.a + Mathf.Clamp01(Time.deltaTime)*FadeSpeed);
 		}
 		if (seq==2) {
-			SetAlpha(End2, End2.guiTexture.color.a - Mathf.Clamp01(Time.deltaTime)*Alpha0*5);
-			SetAlpha(End3, End3.guiTexture.color.a + Mathf.Clamp01(Time.deltaTime)*Alpha0);
+			SetAlpha(End2, End2.guiTexture.color.a - Mathf.Clamp01(Time.deltaTime)*FadeSpeed*5);
+			SetAlpha(End3, End3.guiTexture.color.a + Mathf.Clamp01(Time.deltaTime)*FadeSpeed);
 		}
 		if (seq==3) {
-			SetAlpha(End3, End3.guiTexture.color.a - Mathf.Clamp01(Time.deltaTime)*Alpha0*5);
-			SetAlpha(End4, End4.guiTexture.color.a + Mathf.Clamp01(Time.deltaTime)*Alpha0);
+			SetAlpha(End3, End3.guiTexture.color.a - Mathf.Clamp01(Time.deltaTime)*FadeSpeed*5);
+			SetAlpha(End4, End4.guiTexture.color.a + Mathf.Clamp01(Time.deltaTime)*FadeSpeed);
 		}
 		
 		// The fades have no bounds of their own; clamping every frame keeps alpha within 0 to 1.

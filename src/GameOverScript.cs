@@ -30,13 +30,13 @@ public class GameOverScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (!OnFadeout) return;
-		GameObject End5 = GameObject.Find("GameOverBGM");
+		GameObject GameOverBGM = GameObject.Find("GameOverBGM");
 		// Stops the main BGM and starts the game-over track once; the isPlaying check stops it
 		// restarting each frame.
-		if (End5.audio.isPlaying == false) {
+		if (GameOverBGM.audio.isPlaying == false) {
 			GameObject BGM = GameObject.Find("BGM");
 			BGM.audio.Stop();
-			End5.audio.Play();
+			GameOverBGM.audio.Play();
 		}
 		
 		if (GameOverAlpha < 1.0f) {
@@ -53,10 +53,10 @@ public class GameOverScript : MonoBehaviour {
 		}
 		else {
 			
-			GameObject messi;
-			messi = GameObject.Find("Player");
+			GameObject player;
+			player = GameObject.Find("Player");
 			// Once the game-over picture is fully visible, the player is removed if still present.
-			if (messi != null) Destroy(messi);
+			if (player != null) Destroy(player);
 		}
 		
 		// Retry needs the screen at least half dark, which prevents a click from skipping the

@@ -42,16 +42,16 @@ public class GoalScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		GameObject messi = GameObject.Find("Player");
-		if (messi == null) return;
-		Vector3 hyo = transform.position - messi.transform.position;
+		GameObject player = GameObject.Find("Player");
+		if (player == null) return;
+		Vector3 distance = transform.position - player.transform.position;
 		// Only horizontal distance counts, so the goal triggers at any height within 2 units.
-		hyo.y = 0;
+		distance.y = 0;
 		
-		if ( hyo.magnitude < 2.0f) {
+		if ( distance.magnitude < 2.0f) {
 			IsGoal = true;
 	
-			((PlayerScript)messi.GetComponent(typeof(PlayerScript))).IsGoal = true;
+			((PlayerScript)player.GetComponent(typeof(PlayerScript))).IsGoal = true;
 	
 			// The BGM switch happens once, guarded by isPlaying.
 			if (GameObject.Find("ClearBGM").audio.isPlaying == false) {

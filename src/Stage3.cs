@@ -7,8 +7,8 @@ public class Stage3 : MonoBehaviour {
 	public void Start() {
 		GameObject cam = GameObject.Find(("Main Camera"));
 		((CameraScript)cam.GetComponent(typeof(CameraScript))).Variation = 4;
-		GameObject GO = GameObject.Find(("GameOver"));
-		((GameOverScript)GO.GetComponent(typeof(GameOverScript))).RetryScene = ("Stage3");
+		GameObject gameOver = GameObject.Find(("GameOver"));
+		((GameOverScript)gameOver.GetComponent(typeof(GameOverScript))).RetryScene = ("Stage3");
 		GameObject player = GameObject.Find(("Player"));
 		((PlayerScript)player.GetComponent(typeof(PlayerScript))).MaxZ = 100;
 		((GoalScript)GameObject.Find(("GoalParticle")).GetComponent(typeof(GoalScript))).NextSceneName = ("Ending");

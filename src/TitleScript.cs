@@ -25,19 +25,19 @@ public class TitleScript : MonoBehaviour {
 	public void Update() {
 		// The logo fades in by frame count, not time; with 0.005 per frame it is opaque after 200
 		// frames.
-		float scalar = Time.frameCount * AlphaSpeed;
+		float logoAlpha = Time.frameCount * AlphaSpeed;
 		Color logoColor = Brinonor.guiTexture.color;
-		logoColor.a = Mathf.Min(1f, scalar);
+		logoColor.a = Mathf.Min(1f, logoAlpha);
 		Brinonor.guiTexture.color = logoColor;
-		if (!(scalar < 1f)) OnFadeout = true;
+		if (!(logoAlpha < 1f)) OnFadeout = true;
 		// The next scene loads once the black overlay, which OnGUI drives, is fully opaque.
 		if (!(ScreenAlpha < 1f)) Application.LoadLevel(("Game"));
 	}
 	public void OnGUI() {
 		if (!OnFadeout) return;
 		// At 0.5 per second the fade to black takes about 2 seconds.
-		float scalar = Mathf.Clamp01(Time.deltaTime * FadeoutSpeed);
-		if (Event.current.type == EventType.Repaint) ScreenAlpha += scalar;
+		float attenuation = Mathf.Clamp01(Time.deltaTime * FadeoutSpeed);
+		if (Event.current.type == EventType.Repaint) ScreenAlpha += attenuation;
 		GUI.color = new Color(0, 0, 0, ScreenAlpha);
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), BlackTexture);
 	}
