@@ -22,9 +22,8 @@ public class BossScript : MonoBehaviour {
 		// only once.
 		if (transform.position.y < -50 && !IsDead){
 			IsDead = true;
-			float z = -15;
 			Vector3 v = GameObject.Find("GoalParticle").transform.position;
-			v.z = z;
+			v.z = -15;
 			GameObject.Find("GoalParticle").transform.position = v;
 		}
 		

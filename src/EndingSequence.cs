@@ -14,22 +14,11 @@ public class EndingSequence : MonoBehaviour {
 		GameObject End4 = GameObject.Find("Ending4");
 		
 
-		int Alpha1;
-		Alpha1 = 0;
 		// Every slide starts fully transparent; only the current one fades in.
-		SetAlpha(End1, Alpha1);
-		
-		int Alpha2;
-		Alpha2 = 0;
-		SetAlpha(End2, Alpha2);
-		
-		int Alpha3;
-		Alpha3 = 0;
-		SetAlpha(End3, Alpha3);
-		
-		int Alpha4;
-		Alpha4 = 0;
-		SetAlpha(End4, Alpha4);
+		SetAlpha(End1, 0);
+		SetAlpha(End2, 0);
+		SetAlpha(End3, 0);
+		SetAlpha(End4, 0);
 	}
 	
 	// Update is called once per frame

@@ -19,10 +19,8 @@ public class GameOverScript : MonoBehaviour {
 		BlackTexture.SetPixel(0, 0, Color.white);
 		BlackTexture.Apply();
 		
-		int Alpha;
-		Alpha = 0;
 		Color color = transform.guiTexture.color;
-		color.a = Alpha;
+		color.a = 0;
 		transform.guiTexture.color = color;
 		
 	}
@@ -53,8 +51,7 @@ public class GameOverScript : MonoBehaviour {
 		}
 		else {
 			
-			GameObject player;
-			player = GameObject.Find("Player");
+			GameObject player = GameObject.Find("Player");
 			// Once the game-over picture is fully visible, the player is removed if still present.
 			if (player != null) Destroy(player);
 		}

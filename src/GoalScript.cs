@@ -7,33 +7,23 @@ public class GoalScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		float Alpha1 = Alpha;
 		Color ClearColor = GameObject.Find("Clear").guiTexture.color;
-		ClearColor.a = Alpha1;
+		ClearColor.a = Alpha;
 		GameObject.Find("Clear").guiTexture.color = ClearColor;
 	
 		GUITexture ClearGround = GameObject.Find("ClearGround").guiTexture;
-		float Alpha2 = Alpha;
 		Color GroundColor = ClearGround.color;
-		GroundColor.a = Alpha2;
+		GroundColor.a = Alpha;
 		ClearGround.color = GroundColor;
 		
 		Rect inset = ClearGround.pixelInset;
 		
 		// Centres the inset and sizes it to the screen size at Start, so the background covers the
 		// whole screen.
-		int width0  = -Screen.width / 2;
-		inset.x = width0;
-		
-		
-		int height0 =  -Screen.height / 2;
-		inset.y = height0;
-		
-		int width1   = Screen.width;
-		inset.width = width1;
-		
-		int height1  = Screen.height;
-		inset.height = height1;
+		inset.x = -Screen.width / 2;
+		inset.y = -Screen.height / 2;
+		inset.width = Screen.width;
+		inset.height = Screen.height;
 		
 		ClearGround.pixelInset = inset;
 		
@@ -79,14 +69,12 @@ public class GoalScript : MonoBehaviour {
 		if (Event.current.type == EventType.Repaint) Alpha += Mathf.Clamp01(Time.deltaTime) * 0.1f;
 		if (Alpha > 0.5f) Alpha = 0.5f;
 		
-		float Alpha1 = Alpha;
 		Color ClearColor = GameObject.Find("Clear").guiTexture.color;
-		ClearColor.a = Alpha1;
+		ClearColor.a = Alpha;
 		GameObject.Find("Clear").guiTexture.color = ClearColor;
 		
-		float Alpha2 = Alpha * 0.5f;
 		Color GroundColor = GameObject.Find("ClearGround").guiTexture.color;
-		GroundColor.a = Alpha2;
+		GroundColor.a = Alpha * 0.5f;
 		GameObject.Find("ClearGround").guiTexture.color = GroundColor;
 		
 	}
